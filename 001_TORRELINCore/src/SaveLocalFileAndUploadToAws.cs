@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using TORRELIN.Data;
+using TORRELIN.Data.Interfaces;
+using TORRELIN.Data.Models;
+using TORRELIN.Data.Helpers;
+using System.IO.Compression;
+using System.Net;
+using System.Linq.Expressions;
+using System.IO;
+using Xamarin.Essentials;
+
+namespace TORRELIN.Core
+{
+    /// <summary>
+    /// Saves one visit media file under the visit folder, records it in the local database, and
+    /// when connected sends it alone or with every other unsent file as one zip.
+    /// </summary>
+    public class SaveLocalFileAndUploadToAws : ISaveLocalFileAndUploadToAws
+    {
+        List<string> result = new List<string>();
+
+        private List<string> fileName;
+
+        private IRestClient restClient = RestClient.Instance;
+
+        private readonly IDBService db = DBService.Instance;
+
+        public bool IsConnected { get; set; }
+
+        private readonly IDirectoryService directoryService;
+
+        public SaveLocalFileAndUploadToAws(IDirectoryService directoryService)
+        {
+            Xamarin.Essentials.Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
+            IsConnected = Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet;
+            this.directoryService = directoryService;
+        }
+
+        public static List<TORRELINApiModel> ApiList = new List<TORRELINApiModel>();
+
+        /// <summary>
+        /// Only one of byteArray, filePath, audioStream or textString is used, depending on which
+        /// mediaType and pageType branch matches.
+        /// </summary>
+        public async Task<FileUploadResponseModel> SaveLocalFileAndUpload(string visitId, ScreenModel currentScreen, string pageType, string mediaType, string folderName, byte[] byteArray = null, string filePath = null, System.IO.Stream audioStream = null, string textString = null)
+        {
+            FileUploadResponseModel returnModel = new FileUploadResponseModel();
+            int randomNumber = new Random().Next(10000);
+
+            // For "nc_" pages a number stored earlier is reused, so the png and txt of one capture
+            // share a file name stem.
+            if (pageType.Contains("nc_") && Settings.Instance.RandomNumber != 0)
+            {
+                randomNumber = Settings.Instance.RandomNumber;
+            }
+
+            // A "nc_" text file ends its group, so the stored number is cleared for the next
+            // capture.
+            if (mediaType.Contains(".txt") && pageType.Contains("nc_"))
+            {
+                Settings.Instance.RandomNumber = 0;
+            }
+            string name = string.Empty;
+            // A null screen is treated as clock-out.
+            if (currentScreen != null && currentScreen.IsClockIn)
+            {
+                name = Constants.ClockIn + pageType + randomNumber + mediaType;
+            }
+            else
+            {
+                name = Constants.ClockOut + pageType + randomNumber + mediaType;
+            }
+
+            // Files go under visitId/folderName, and this is the directory zipped for batch
+            // upload.
+            string folderPath = visitId + "/" + folderName;
+            string directory = directoryService.CreateDirectory(folderPath);
+            string _fileFullPath = System.IO.Path.Combine(directory, name);
+
+            try
+            {
+                Stream memoryStream = null;
+                // Signature bytes are written straight to disk; an empty array gives an empty
+                // file.
+                if (mediaType.Contains(".png") && byteArray != null)
+                {
+                    memoryStream = new MemoryStream(byteArray);
+
+                    using (var fileStream = System.IO.File.Create(_fileFullPath, (int)memoryStream.Length))
+                    {
+                        // Converts Stream To Byte[]
+                        byte[] bytes = new byte[memoryStream.Length];
+                        memoryStream.Read(bytes, 0, (int)bytes.Length);
+                        fileStream.Write(bytes, 0, bytes.Length);
+                    }
+                }
+                else if (mediaType.Contains(".wav") && filePath != null)
+                {
+                    memoryStream = audioStream;
+                    System.IO.File.Copy(filePath, _fileFullPath);
+                }
+                else if (mediaType.Contains(".png") && pageType.Contains("nc_"))
+                {
+                    memoryStream = new MemoryStream(byteArray);
+                    Settings.Instance.RandomNumber = randomNumber;
+                    System.IO.File.Copy(filePath, _fileFullPath);
+                }
+                else if (mediaType.Contains(".txt") && pageType.Contains("nc_") && byteArray != null)
+                {
+                    memoryStream = new MemoryStream(byteArray);
+                    Settings.Instance.RandomNumber = randomNumber;
+                    System.IO.File.WriteAllText(_fileFullPath, textString);
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.Instance.TrackError(ex);
+            }
+            var mediaModel = new MediaModel
+            {
+                Id = Guid.NewGuid(),
+                VisitId = visitId,
+                FileName = name,
+                IsUploaded = false
+            };
+
+            // The new record goes in first, so the unsent query below always counts this file too.
+            await db.UpdateLite(mediaModel);
+            string url = string.Empty;
+            // One unsent file means only this file is pending and goes alone; more than one goes
+            // as a zip.
+            List<MediaModel> isUploadedCollection = await db.GetAllLite<MediaModel>(m => m.IsUploaded == false);
+            try
+            {
+                SecureSettingsModel secureModel = new SecureSettingsModel();
+                List<SecureSettingsModel> secureSettings = await db.GetAllLite<SecureSettingsModel>();
+                // If no secure settings are stored, the provider and office ids in the URLs stay
+                // at their defaults.
+                if (secureSettings.Count > 0)
+                {
+                    secureModel = secureSettings.FirstOrDefault();
+                }
+
+                // for signle file upload to S3
+                if (IsConnected && isUploadedCollection?.Count <= 1)
+                {
+                    fileName = new List<string>
+                {
+                    name
+                };
+                    url = GetBaseUrl() + "private/v1/presignedurls/provider/" + secureModel.SelectedGlobalProviderId + "/office/" + secureModel.SelectedGlobalOfficeId + "/visit/" + visitId + "/action/signedurls";
+
+                    result = await restClient.PostAsync<List<string>>(url, fileName, true, false, false);
+                    if (result.Count > 0)
+                    {
+                        returnModel.PreSignedUrls = result;
+                    }
+
+                    // If no presigned URL came back, UploadToS3 gets null, fails inside its catch
+                    // and returns false.
+                    bool isUploaded = await UploadToS3(_fileFullPath, result.FirstOrDefault());
+                    returnModel.IsStorageError = !isUploaded;
+
+                    // The file is marked sent even when the upload failed; only IsStorageError
+                    // reflects the failure.
+                    mediaModel.IsUploaded = true;
+                    await db.UpdateLite(mediaModel);
+                }
+
+                // For zip upload to S3
+                if (isUploadedCollection != null && isUploadedCollection.Count > 1 && IsConnected)
+                {
+                    fileName = new List<string>
+                {
+                    visitId
+                };
+
+                    // create zip folder
+                    var zipFileFullOath = CreateZipFolder(directory);
+
+                    url = GetBaseUrl() + "private/v1/fileuploads/provider/" + secureModel.SelectedGlobalProviderId + "/office/" + secureModel.SelectedGlobalOfficeId + "/visit/" + visitId;
+                    var uploadResponse = await restClient.PostAsync<SuccessUploadModel>(url, zipFileFullOath, true, true, true);
+                    // Any non-null response counts as success.
+                    var isUploaded = uploadResponse != null ? 1 : 0;
+                    var response = isUploaded != 0;
+                    returnModel.IsStorageError = !response;
+                    // Every file in the pending list is marked sent after the zip post, whatever
+                    // the outcome.
+                    foreach (var fileItem in isUploadedCollection)
+                    {
+                        fileItem.IsUploaded = true;
+                        await db.UpdateLite(fileItem);
+                    }
+                }
+                return returnModel;
+            }
+            catch (RestClientException exception)
+            {
+                LoggerService.Instance.TrackError(exception);
+
+                // Pending files are marked sent on REST errors as well, so they are not retried on
+                // the next save.
+                foreach (var fileItem in isUploadedCollection)
+                {
+                    fileItem.IsUploaded = true;
+                    await db.UpdateLite(fileItem);
+                }
+
+                // A 500 reply is reported as a server error and its body is not parsed.
+                if (exception.statusCode == HttpStatusCode.InternalServerError)
+                {
+                    returnModel.IsStorageError = false;
+                    returnModel.IsServerError = true;
+                    return returnModel;
+                }
+
+                // Error codes from the reply body decide the flags; an unlisted code leaves them
+                // as they were.
+                var errorHandler = JsonConvert.DeserializeObject<ErrorHandleModel>(exception.responseBody);
+                if (errorHandler != null)
+                {
+                    try
+                    {
+                        // E0203 is reported as a storage error, E0013 and E0000 as server errors.
+                        if (errorHandler.ErrorCode == "E0203")
+                        {
+                            returnModel.IsStorageError = true;
+                            returnModel.IsServerError = false;
+                            return returnModel;
+                        }
+                        else if (errorHandler.ErrorCode == "E0013")
+                        {
+                            returnModel.IsServerError = true;
+                            return returnModel;
+                        }
+                        else if (errorHandler.ErrorCode == "E0000")
+                        {
+                            returnModel.IsServerError = true;
+                            return returnModel;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerService.Instance.TrackError(ex);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.Instance.TrackError(ex);
+                foreach (var fileItem in isUploadedCollection)
+                {
+                    fileItem.IsUploaded = true;
+                    await db.UpdateLite(fileItem);
+                }
+            }
+            return returnModel;
+        }
+
+        /// <summary>
+        /// Chooses the API host from the stored environment; any value other than Qa or Prod gives
+        /// sandbox.
+        /// </summary>
+        private static string GetBaseUrl()
+        {
+            if (Settings.Instance.LiveEnvironment == LiveEnvironments.Qa.ToString())
+            {
+                return "https://qa-api.visits.example/";
+            }
+            else if (Settings.Instance.LiveEnvironment == LiveEnvironments.Prod.ToString())
+            {
+                return "https://api.visits.example/";
+            }
+            else
+            {
+                return "https://sandbox-api.visits.example/";
+            }
+        }
+
+        /// <summary>
+        /// PUTs the file to a presigned URL; any exception, including a non-success status, returns
+        /// false.
+        /// </summary>
+        private async Task<bool> UploadToS3(string filename, string preSignedUrl)
+        {
+            try
+            {
+                var stream = System.IO.File.OpenRead(filename);
+
+                var client = new HttpClient();
+                var response =
+                    await
+                        client.PutAsync(new Uri(preSignedUrl),
+                            new StreamContent(stream));
+
+                // A non-success status throws here and is caught below, so the line after it only
+                // returns true.
+                response.EnsureSuccessStatusCode();
+
+                return response.IsSuccessStatusCode;
+
+            }
+            catch (Exception exception)
+            {
+                LoggerService.Instance.TrackError(exception);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Writes a zip with a new GUID name into the ZipFolder directory and returns its path, or
+        /// an empty string on failure.
+        /// </summary>
+        private string CreateZipFolder(string directory)
+        {
+            try
+            {
+                var mediaDir = directoryService.CreateDirectory("ZipFolder");
+                var zipFileName = Guid.NewGuid().ToString() + ".zip";
+                var zipFileFullOath = System.IO.Path.Combine(mediaDir, zipFileName);
+                // Passing true stores the folder name as the root entry in the archive.
+                ZipFile.CreateFromDirectory(directory, zipFileFullOath, CompressionLevel.Fastest, true);
+                return zipFileFullOath;
+            }
+            catch (Exception ex)
+            {
+                LoggerService.Instance.TrackError(ex);
+                return "";
+            }
+        }
+
+        private async Task<bool> UploadZipToS3(string tempFileName, string preSignedUrl)
+        {
+            try
+            {
+                using (var localStream = System.IO.File.OpenRead(tempFileName))
+                {
+                    var client = new HttpClient();
+
+                    var status =
+                        await
+                            client.PutAsync(new Uri(preSignedUrl),
+                                new StreamContent(localStream));
+
+                    status.EnsureSuccessStatusCode();
+
+                    return status.IsSuccessStatusCode ? true : false;
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.Instance.TrackError(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Keeps IsConnected current; a constrained or local-only network counts as offline.
+        /// </summary>
+        private void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
+        {
+            IsConnected = e.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TORRELIN.Data.Interfaces
+{
+    /// <summary>
+    /// Forces the screen orientation.
+    /// </summary>
+    public interface IOrientationService
+    {
+        void Landscape();
+        void Portrait();
+    }
+}
