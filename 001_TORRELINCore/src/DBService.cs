@@ -101,7 +101,7 @@ namespace TORRELIN.Core
         /// <summary>
         /// The password is the stored per-platform device id. When that id is empty, a fresh Guid
         /// is used, and it is not saved here. A file written under a random Guid cannot be opened
-        /// with the next random key. The early return on an empty key never runs after the Guid
+        /// with the next random key, so it is reset and its rows are lost. The early return on an empty key never runs after the Guid
         /// fallback, since Guid.ToString never returns an empty string.
         /// </summary>
         private void InitializeDB(ILiteDatabase liteDatabase = null)
@@ -172,6 +172,13 @@ namespace TORRELIN.Core
                 IsInitialized = true;
 
             }
+            catch (LiteException e)
+            {
+                // A file that cannot be opened under this key, such as one written under another
+                // device id, goes through the recovery for non-IO failures: Reset.
+                LoggerService.Instance.TrackError(e);
+                Reset();
+            }
             catch (Exception e)
             {
                 LoggerService.Instance.TrackError(e);
@@ -225,7 +232,7 @@ namespace TORRELIN.Core
         {
             try
             {
-                database.Dispose();
+                database?.Dispose();
                 bool exists = System.IO.File.Exists(litePath);
 
                 System.IO.File.Delete(litePath);
@@ -292,18 +299,17 @@ namespace TORRELIN.Core
             {
                 // Every LiteException or IOException leads to a recursive retry with no attempt
                 // limit. If recovery cannot clear the cause, this call keeps retrying. The retry
-                // passes no IgnoreExceptions argument, so a batch that asked for per-item
-                // tolerance is retried as a single all-or-nothing Upsert.
+                // hands on IgnoreExceptions, so a batch keeps the tolerance it asked for.
                 LoggerService.Instance.TrackError(liteException);
 
                 await HandleLiteException(liteException);
-                return await InsertAllLiteDB(data);
+                return await InsertAllLiteDB(data, IgnoreExceptions);
             }
             catch (IOException ioException)
             {
                 LoggerService.Instance.TrackError(ioException);
                 await HandleLiteException(ioException);
-                return await InsertAllLiteDB(data);
+                return await InsertAllLiteDB(data, IgnoreExceptions);
             }
             catch (InvalidCastException icException)
             {
@@ -516,9 +522,9 @@ namespace TORRELIN.Core
                 {
                     var col = database.GetCollection<T>(collectName);
                     // This loads every match just to test for any, so the cost grows with the
-                    // number of matching records. A null filter is passed straight to Find. Unlike
-                    // the other methods, there is no retry or recovery here.
-                    data = col.Find(filter, 0, int.MaxValue).ToList();
+                    // number of matching records. A null filter matches any row. Unlike the other
+                    // methods, there is no retry or recovery here.
+                    data = (filter == null ? col.FindAll() : col.Find(filter, 0, int.MaxValue)).ToList();
                 });
                 return data.Count > 0;
             }
@@ -718,9 +724,9 @@ namespace TORRELIN.Core
                 await Task.Run(() =>
                 {
                     // Drop and recreate is faster than deleting rows one by one, but it also
-                    // removes any indexes on the collection. The returned value is always false,
-                    // even on success.
-                    database.DropCollection(collectName);
+                    // removes any indexes on the collection. The result is true when the
+                    // collection was dropped.
+                    output = database.DropCollection(collectName);
                     if (!database.CollectionExists(collectName))
                     {
                         var col = database.GetCollection<T>(collectName);
@@ -754,7 +760,8 @@ namespace TORRELIN.Core
                 if (filter == null)
                 {
                     // A null filter falls back to dropping the whole collection, not deleting
-                    // nothing. The result is true only when at least one row was deleted.
+                    // nothing, and the result is true when it was dropped. With a filter, the
+                    // result is true only when at least one row was deleted.
                     return await DeleteAllLite<T>();
                 }
                 bool output = false;
@@ -1045,7 +1052,9 @@ namespace TORRELIN.Core
 
         public async Task CheckDatabase()
         {
-
+            if (!IsInitialized)
+                InitializeDB();
+            await CreateAppTables();
         }
     }
 }

@@ -43,7 +43,7 @@ namespace TORRELIN.Core
             // A fresh bearer token is fetched on every detection call, so each detection costs two
             // network round trips.
             string authToken = getAuthToken();
-            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + HttpUtility.UrlEncode(text));
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(TORRELIN.Data.Helpers.Settings.Instance.TranslatorUrl + "Detect?text=" + HttpUtility.UrlEncode(text));
             httpWebRequest.Headers.Add("Authorization", authToken);
             using (WebResponse response = httpWebRequest.GetResponse())
             {
@@ -64,7 +64,7 @@ namespace TORRELIN.Core
             string text4 = HttpUtility.UrlEncode(text);
             // Only the text is URL-encoded; the language codes are appended as given, so they must
             // already be safe in a query string.
-            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + text4 + "&from=" + text2 + "&to=" + text3);
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(TORRELIN.Data.Helpers.Settings.Instance.TranslatorUrl + "Translate?text=" + text4 + "&from=" + text2 + "&to=" + text3);
             httpWebRequest.Headers.Add("Authorization", authToken);
             using (WebResponse response = httpWebRequest.GetResponse())
             {
@@ -95,9 +95,9 @@ namespace TORRELIN.Core
             public HttpStatusCode RequestStatusCode { get; private set; }
 
             /// <summary>
-            /// The service URL.
+            /// The service URL, read from the stored TranslatorTokenUrl setting.
             /// </summary>
-            private static readonly Uri ServiceUrl = new Uri("https://api.cognitive.microsoft.com/sts/v1.0/issueToken");
+            private static Uri ServiceUrl => new Uri(TORRELIN.Data.Helpers.Settings.Instance.TranslatorTokenUrl);
 
             /// <summary>
             /// Storage of token until expiry.

@@ -97,9 +97,8 @@ namespace TORRELIN.Core
                 if (!String.IsNullOrEmpty(authToken))
                     httpRequest.Headers.Authorization = new AuthenticationHeaderValue("Bearer", authToken);
 
-                // awsFlow is an instance field on a shared singleton, set by whichever PostAsync
-                // or PutAsync call ran last, so it also shapes later requests that never asked for
-                // an upload, including GET calls.
+                // awsFlow is set by the upload call that asked for it and switched off again in
+                // the finally below, so it shapes this one request only.
                 if (awsFlow)
                 {
                     MultipartFormDataContent form = new MultipartFormDataContent();
@@ -116,6 +115,10 @@ namespace TORRELIN.Core
             {
                 LoggerService.Instance?.TrackError(exp, null, false, "");
                 throw exp;
+            }
+            finally
+            {
+                awsFlow = false;
             }
         }
 
@@ -309,8 +312,8 @@ namespace TORRELIN.Core
 
 
         /// <summary>
-        /// isAWSUpload switches the shared awsFlow field only when the live API is enabled;
-        /// otherwise the previous value stays.
+        /// isAWSUpload switches the shared awsFlow field on for this request only when the live API
+        /// is enabled; otherwise the body is sent as JSON.
         /// </summary>
         public async Task<T> PostAsync<T>(string url, object payload, bool useAuthToken = true, bool longRequest = false,bool isAWSUpload=false)
         {
@@ -402,8 +405,8 @@ namespace TORRELIN.Core
         }
        
         /// <summary>
-        /// This overload never loads a token and never changes awsFlow, so it uses whatever token
-        /// and mode earlier calls left behind.
+        /// This overload never loads a token, so it uses whatever token earlier calls left behind,
+        /// and always sends the payload as JSON.
         /// </summary>
         public async Task<T> PutAsync<T>(string url, object payload, bool useAuthToken = true)
         {
@@ -663,8 +666,8 @@ namespace TORRELIN.Core
         }
 
         /// <summary>
-        /// Always switches the shared client into upload mode, so the payload must be the path of a
-        /// zip file, and the mode stays on for later calls until another method resets it.
+        /// Always switches the shared client into upload mode for this request, so the payload must
+        /// be the path of a zip file.
         /// </summary>
         public async Task<T> PutAsyncS3Bucket<T>(string url, object payload, bool useAuthToken = false, bool v = false)
         {
@@ -855,6 +858,72 @@ namespace TORRELIN.Core
                 }
                 LoggerService.Instance?.TrackError(exp, null, false, errorModelStr);
                 throw exp;
+            }
+        }
+
+        public Task<T> WEPostAsync<T>(string url, object payload, bool useAuthToken = true, bool IncludeZumo = false, bool longRequest = false)
+        {
+            return SendAsync<T>(HttpMethod.Post, url, payload, useAuthToken, IncludeZumo, longRequest);
+        }
+
+        /// <summary>
+        /// The reply body is read only for the status check; default(T) comes back.
+        /// </summary>
+        public Task<T> PutAsyncWithoutReturnContent<T>(string url, object payload, bool useAuthToken = true)
+        {
+            return SendAsync<T>(HttpMethod.Put, url, payload, useAuthToken, readContent: false);
+        }
+
+        public Task<T> DeleteAsync<T>(string url, bool useAuthToken = true)
+        {
+            return SendAsync<T>(HttpMethod.Delete, url, null, useAuthToken);
+        }
+
+        /// <summary>
+        /// Loads the stored token as GetAsync does, sends one request, throws on a failed status
+        /// and returns the body as a string or as deserialized JSON.
+        /// </summary>
+        private async Task<T> SendAsync<T>(HttpMethod method, string url, object payload, bool useAuthToken, bool includeZumo = false, bool longRequest = false, bool readContent = true)
+        {
+            try
+            {
+                if (Settings.Instance.IsLiveApiEnabled)
+                {
+                    List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
+                    var authTokenValue = HextoString(model?.FirstOrDefault()?.Token);
+
+                    if (!String.IsNullOrEmpty(authTokenValue) & useAuthToken)
+                        authToken = authTokenValue;
+                }
+
+                errorModel = new ApiErrorModel();
+                errorModel.RequestType = method.Method;
+                errorModel.RequestUrl = url;
+
+                using (var httpRequest = ProcessRequest(method, url, payload, includeZumo, false, longRequest))
+                using (var httpClient = GetClient(longRequest))
+                {
+                    httpClient.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue() { NoCache = true };
+                    using (var response = await httpClient.SendAsync(httpRequest, HttpCompletionOption.ResponseContentRead).ConfigureAwait(false))
+                    {
+                        string serializedResult = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                        errorModel.ErrorMessage = serializedResult;
+                        errorModel.StatusCode = response.StatusCode.ToString();
+
+                        HandleIfErrorResponse(response.StatusCode, serializedResult);
+
+                        if (!readContent)
+                            return default(T);
+                        if (typeof(T) == typeof(string))
+                            return GetValue<T>(serializedResult);
+                        return JsonConvert.DeserializeObject<T>(serializedResult);
+                    }
+                }
+            }
+            catch (Exception exp)
+            {
+                LoggerService.Instance?.TrackError(exp, null, false, JsonConvert.SerializeObject(errorModel));
+                throw;
             }
         }
 

@@ -106,7 +106,6 @@ namespace TORRELIN.Core
                 }
                 else if (mediaType.Contains(".png") && pageType.Contains("nc_"))
                 {
-                    memoryStream = new MemoryStream(byteArray);
                     Settings.Instance.RandomNumber = randomNumber;
                     System.IO.File.Copy(filePath, _fileFullPath);
                 }
@@ -263,16 +262,20 @@ namespace TORRELIN.Core
         }
 
         /// <summary>
-        /// Chooses the API host from the stored environment; any value other than Qa or Prod gives
-        /// sandbox.
+        /// Returns the stored ApiBaseUrl when one is set; otherwise chooses the API host from the
+        /// stored environment, where any value other than QA or Production gives sandbox.
         /// </summary>
         private static string GetBaseUrl()
         {
-            if (Settings.Instance.LiveEnvironment == LiveEnvironments.Qa.ToString())
+            if (!string.IsNullOrEmpty(Settings.Instance.ApiBaseUrl))
+            {
+                return Settings.Instance.ApiBaseUrl;
+            }
+            else if (Settings.Instance.LiveEnvironment == LiveEnvironments.QA.ToString())
             {
                 return "https://qa-api.visits.example/";
             }
-            else if (Settings.Instance.LiveEnvironment == LiveEnvironments.Prod.ToString())
+            else if (Settings.Instance.LiveEnvironment == LiveEnvironments.Production.ToString())
             {
                 return "https://api.visits.example/";
             }

@@ -4,7 +4,6 @@ using Xamarin.Essentials;
 using System.Resources;
 using TORRELIN.Data.Models;
 using Xamarin.Forms;
-using Prism.Navigation;
 using System.Collections.ObjectModel;
 using TORRELIN.Data.Interfaces;
 
@@ -412,6 +411,25 @@ namespace TORRELIN.Data.Helpers
             // back as a string, not parsed here.
             get => Preferences.Get("LiveEnvironment", LiveEnvironments.Production.ToString());
             set => Preferences.Set("LiveEnvironment", value);
+        }
+        /// <summary>
+        /// When set, media uploads go to this API base URL instead of the environment's host. It
+        /// ends with a slash, for example "http://127.0.0.1:5080/".
+        /// </summary>
+        public string ApiBaseUrl
+        {
+            get => Preferences.Get("ApiBaseUrl", "");
+            set => Preferences.Set("ApiBaseUrl", value);
+        }
+        public string TranslatorTokenUrl
+        {
+            get => Preferences.Get("TranslatorTokenUrl", "https://api.cognitive.microsoft.com/sts/v1.0/issueToken");
+            set => Preferences.Set("TranslatorTokenUrl", value);
+        }
+        public string TranslatorUrl
+        {
+            get => Preferences.Get("TranslatorUrl", "https://api.microsofttranslator.com/v2/Http.svc/");
+            set => Preferences.Set("TranslatorUrl", value);
         }
         public bool IsUserLoggedIn
         {

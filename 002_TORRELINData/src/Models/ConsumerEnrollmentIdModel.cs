@@ -1,0 +1,6 @@
+namespace TORRELIN.Data.Models
+{
+    public class ConsumerEnrollmentIdModel
+    {
+    }
+}

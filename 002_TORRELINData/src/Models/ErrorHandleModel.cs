@@ -1,0 +1,7 @@
+namespace TORRELIN.Data.Models
+{
+    public class ErrorHandleModel
+    {
+        public string ErrorCode { get; set; }
+    }
+}

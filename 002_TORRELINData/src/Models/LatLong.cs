@@ -1,0 +1,8 @@
+namespace TORRELIN.Data.Models
+{
+    public class LatLong
+    {
+        public double Lat { get; set; }
+        public double Long { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TORRELIN.Data.Models
+{
+    public class ScreenModel
+    {
+        public bool IsClockIn { get; set; }
+    }
+}
