@@ -18,16 +18,18 @@ namespace TORRELIN.Tests
 
         public string BaseUrl { get; }
 
+        /// <summary>
+        /// The folder where the server keeps what it receives.
+        /// </summary>
+        public string Storage { get; }
+
         public ApiServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            BaseUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
+            BaseUrl = "http://127.0.0.1:" + FreePort() + "/";
 
             string dll = Path.Combine(AppContext.BaseDirectory.Replace(Path.Combine("tests", "TORRELIN.Tests"), Path.Combine("stubs", "ApiServer")), "ApiServer.dll");
-            string storage = Path.Combine(Path.GetTempPath(), "torrelin-api-" + Guid.NewGuid().ToString("N"));
-            process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {BaseUrl} --storage \"{storage}\"")
+            Storage = Path.Combine(Path.GetTempPath(), "torrelin-api-" + Guid.NewGuid().ToString("N"));
+            process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {BaseUrl} --storage \"{Storage}\"")
             {
                 RedirectStandardOutput = true,
                 UseShellExecute = false
@@ -50,9 +52,20 @@ namespace TORRELIN.Tests
             }
         }
 
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         public void Dispose()
         {
             process.Kill(true);
+            if (Directory.Exists(Storage))
+                Directory.Delete(Storage, true);
         }
     }
 
