@@ -19,15 +19,15 @@ namespace Microsoft.AppCenter
 
         public static LogLevel LogLevel { get; set; }
 
-        static string userId;
-
         public static void Start(string appSecret, params Type[] services)
         {
         }
 
+        /// <summary>
+        /// LoggerService adds the user id to each tracked line itself, so nothing is kept here.
+        /// </summary>
         public static void SetUserId(string userId)
         {
-            AppCenter.userId = userId;
         }
 
         /// <summary>
