@@ -224,7 +224,8 @@ namespace TORRELIN.Core
             IsInitialized = false;
         }
         /// <summary>
-        /// Disposes the database, deletes the database file, and reopens a new empty one. All
+        /// Disposes the database, deletes the database file and its log file beside it, and
+        /// reopens a new empty one. All
         /// stored records are lost. Any failure is only logged, so after a failed delete the
         /// service may hold a disposed database.
         /// </summary>
@@ -236,6 +237,7 @@ namespace TORRELIN.Core
                 bool exists = System.IO.File.Exists(litePath);
 
                 System.IO.File.Delete(litePath);
+                System.IO.File.Delete(Path.Combine(Path.GetDirectoryName(litePath), Path.GetFileNameWithoutExtension(litePath) + "-log" + Path.GetExtension(litePath)));
                 // InitializeDB already runs InitializeBson and sets IsInitialized when it
                 // succeeds. The two lines after it repeat that work, and they also set
                 // IsInitialized even when InitializeDB logged a failure.

@@ -112,7 +112,6 @@ namespace TORRELIN.Core
                 else if (mediaType.Contains(".txt") && pageType.Contains("nc_") && byteArray != null)
                 {
                     memoryStream = new MemoryStream(byteArray);
-                    Settings.Instance.RandomNumber = randomNumber;
                     System.IO.File.WriteAllText(_fileFullPath, textString);
                 }
             }

@@ -76,11 +76,20 @@ namespace TORRELIN.Tests
             await Phone.OpenDatabase();
             await DBService.Instance.InsertLite(Media("v1", "lost.png"));
 
+            // The app closes without Dispose, which leaves the log file beside the database.
+            string path = Path.Combine(FileSystem.AppDataDirectory, DBService.LiteFile);
+            string log = Path.ChangeExtension(path, null) + "-log.db";
+            System.IO.File.Copy(path, path + ".copy", true);
+            System.IO.File.Copy(log, log + ".copy", true);
             DBService.Instance.Dispose();
+            System.IO.File.Move(path + ".copy", path, true);
+            System.IO.File.Move(log + ".copy", log, true);
             Settings.Instance.AndroidDeviceId = "another-device";
             DBService.InitializeInstance();
 
             Assert.Empty(await DBService.Instance.GetAllLite<MediaModel>());
+            await DBService.Instance.InsertLite(Media("v1", "new.png"));
+            Assert.Equal("new.png", (await DBService.Instance.GetAllLite<MediaModel>()).Single().FileName);
             Settings.Instance.AndroidDeviceId = Phone.DeviceId;
             DBService.Instance.Reset();
         }

@@ -112,20 +112,24 @@ namespace TORRELIN.Tests
         }
 
         [Fact]
-        public async Task ANoteCapturePictureAndItsTextShareOneNameStem()
+        public async Task EachNoteCapturePictureAndItsTextShareANameStemOfTheirOwn()
         {
             var uploader = await Uploader();
             uploader.IsConnected = false;
             Settings.Instance.RandomNumber = 0;
-            string picture = Path.GetTempFileName();
-            File.WriteAllBytes(picture, new byte[] { 137, 80, 78, 71 });
+            for (byte capture = 1; capture <= 2; capture++)
+            {
+                string picture = Path.GetTempFileName();
+                File.WriteAllBytes(picture, new byte[] { 137, 80, 78, 71, capture });
+                await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".png", "notes", filePath: picture);
+                await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".txt", "notes", new byte[0], textString: "Note " + capture);
+            }
 
-            await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".png", "notes", filePath: picture);
-            await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".txt", "notes", new byte[0], textString: "Patient is resting");
-
-            Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(SavedFile(".png")));
-            Assert.Equal("Patient is resting", File.ReadAllText(SavedFile(".txt")));
-            Assert.Equal(Path.GetFileNameWithoutExtension(SavedFile(".png")), Path.GetFileNameWithoutExtension(SavedFile(".txt")));
+            string folder = new DirectoryService().CreateDirectory(visitId + "/notes");
+            Assert.Equal(4, Directory.GetFiles(folder).Length);
+            var notes = Directory.GetFiles(folder, "*.png").ToDictionary(png => File.ReadAllBytes(png).Last(), png => File.ReadAllText(Path.ChangeExtension(png, ".txt")));
+            Assert.Equal("Note 1", notes[1]);
+            Assert.Equal("Note 2", notes[2]);
         }
     }
 }
