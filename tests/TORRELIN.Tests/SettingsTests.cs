@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using TORRELIN.Data.Helpers;
+using Xamarin.Essentials;
 using Xunit;
 
 namespace TORRELIN.Tests
@@ -20,6 +22,22 @@ namespace TORRELIN.Tests
         }
 
         [Fact]
+        public void PasswordsAreReadBackButKeptOutOfThePreferencesFile()
+        {
+            string secret = "secret-" + Guid.NewGuid();
+            Settings.Instance.Password = secret + "-login";
+            Settings.Instance.SignedUpPassword = secret + "-signup";
+            Settings.Instance.ChatPassword = secret + "-chat";
+
+            var settings = new Settings();
+
+            Assert.Equal(secret + "-login", settings.Password);
+            Assert.Equal(secret + "-signup", settings.SignedUpPassword);
+            Assert.Equal(secret + "-chat", settings.ChatPassword);
+            Assert.DoesNotContain(secret, File.ReadAllText(Path.Combine(FileSystem.AppDataDirectory, "preferences.json")));
+        }
+
+        [Fact]
         public void ResetSettingsGivesTheLoggedOutValuesAndKeepsTheLocale()
         {
             var settings = Settings.Instance;
@@ -28,6 +46,7 @@ namespace TORRELIN.Tests
             settings.LiveEnvironment = LiveEnvironments.QA.ToString();
             settings.AppUserId = Guid.NewGuid();
             settings.GlobalCaregiverId = "caregiver-7";
+            settings.ChatPassword = "chat-secret";
 
             settings.ResetSettings();
 
@@ -35,6 +54,7 @@ namespace TORRELIN.Tests
             Assert.Equal("Production", settings.LiveEnvironment);
             Assert.Equal(Guid.Empty, settings.AppUserId);
             Assert.Equal("", settings.GlobalCaregiverId);
+            Assert.Equal("", settings.ChatPassword);
             Assert.Equal("es-ES", settings.SelectedLocale);
             settings.SelectedLocale = "en-US";
         }

@@ -99,8 +99,10 @@ namespace TORRELIN.Data.Helpers
         }
         public string SignedUpPassword
         {
-            get => Preferences.Get("SignedUpPassword", "");
-            set => Preferences.Set("SignedUpPassword", value);
+            // Passwords are kept in the platform's secure storage, not in the plain preferences; a
+            // value that an earlier version left there is removed on the next write.
+            get => SecureStorage.GetAsync("SignedUpPassword").Result ?? "";
+            set { SecureStorage.SetAsync("SignedUpPassword", value ?? "").Wait(); Preferences.Remove("SignedUpPassword"); }
         }
         public string Agency
         {
@@ -313,8 +315,8 @@ namespace TORRELIN.Data.Helpers
         }
         public string Password
         {
-            get => Preferences.Get("Password", "");
-            set => Preferences.Set("Password", value);
+            get => SecureStorage.GetAsync("Password").Result ?? "";
+            set { SecureStorage.SetAsync("Password", value ?? "").Wait(); Preferences.Remove("Password"); }
         }
         public string IOSDeviceId
         {
@@ -1036,8 +1038,8 @@ namespace TORRELIN.Data.Helpers
         }
         public string ChatPassword
         {
-            get => Preferences.Get(nameof(ChatPassword), string.Empty);
-            set => Preferences.Set(nameof(ChatPassword), value);
+            get => SecureStorage.GetAsync(nameof(ChatPassword)).Result ?? string.Empty;
+            set { SecureStorage.SetAsync(nameof(ChatPassword), value ?? string.Empty).Wait(); Preferences.Remove(nameof(ChatPassword)); }
         }
         public DateTime LastScheduleSyncTime
         {
@@ -1336,7 +1338,7 @@ namespace TORRELIN.Data.Helpers
 
         /// <summary>
         /// Returns stored values and in-memory state to their logged-out form. Some keys are left
-        /// untouched, including locale, language names, device ids, timer fields, chat credentials
+        /// untouched, including locale, language names, device ids, timer fields, the chat user name
         /// and several others, so those survive logout.
         /// </summary>
         public void ResetSettings()
@@ -1457,6 +1459,7 @@ namespace TORRELIN.Data.Helpers
                 TopicsListLoadedForSession = false;
                 PatientNotInListCount = 1;
                 CaregiverName = string.Empty;
+                ChatPassword = string.Empty;
                 OtherDutiesisSaved = false;
                 IsClockInDoneByIVR = false;
                 CurrentInProgressVisits = 0;

@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Essentials.Preferences, whose real one throws on plain .NET.
 // Values are kept as text in preferences.json in FileSystem.AppDataDirectory, so that they last
-// across launches as on a phone.
+// across launches as on a phone. SecureStorage keeps its values the same way, in a file of its own.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,7 +13,7 @@ namespace Xamarin.Essentials
     {
         static readonly object gate = new object();
 
-        static string FilePath => Path.Combine(FileSystem.AppDataDirectory, "preferences.json");
+        const string FileName = "preferences.json";
 
         public static string Get(string key, string defaultValue) => Read(key) ?? defaultValue;
 
@@ -31,31 +31,38 @@ namespace Xamarin.Essentials
 
         public static void Set(string key, DateTime value) => Write(key, value.ToString("o", CultureInfo.InvariantCulture));
 
-        static string Read(string key)
+        public static void Remove(string key) => Write(key, null);
+
+        static string Read(string key) => Read(FileName, key);
+
+        static void Write(string key, string value) => Write(FileName, key, value);
+
+        internal static string Read(string fileName, string key)
         {
             lock (gate)
             {
-                return Load().TryGetValue(key, out var value) ? value : null;
+                return Load(fileName).TryGetValue(key, out var value) ? value : null;
             }
         }
 
-        static void Write(string key, string value)
+        internal static void Write(string fileName, string key, string value)
         {
             lock (gate)
             {
-                var values = Load();
+                var values = Load(fileName);
                 if (value == null)
                     values.Remove(key);
                 else
                     values[key] = value;
-                File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
+                File.WriteAllText(Path.Combine(FileSystem.AppDataDirectory, fileName), JsonSerializer.Serialize(values));
             }
         }
 
-        static Dictionary<string, string> Load()
+        static Dictionary<string, string> Load(string fileName)
         {
-            return File.Exists(FilePath)
-                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
+            string path = Path.Combine(FileSystem.AppDataDirectory, fileName);
+            return File.Exists(path)
+                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path))
                 : new Dictionary<string, string>();
         }
     }
