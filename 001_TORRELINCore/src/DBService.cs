@@ -22,8 +22,8 @@ namespace TORRELIN.Core
         public const string LiteFile = "216y8288f34a.db";
         /// <summary>
         /// This field is static, so every DBService object shares one open database. Creating a new
-        /// instance, or calling InitializeDB, replaces it for every holder without disposing the
-        /// old connection.
+        /// instance, or calling InitializeDB, disposes the old connection and replaces it for every
+        /// holder.
         /// </summary>
         static ILiteDatabase database;
         public static IFile File { get; set; }
@@ -100,9 +100,9 @@ namespace TORRELIN.Core
         ConnectionString connectionString = new ConnectionString() { Connection = ConnectionType.Direct };
         /// <summary>
         /// The password is the stored per-platform device id. When that id is empty, a fresh Guid
-        /// is used, and it is not saved here. A file written under a random Guid cannot be opened
-        /// with the next random key, so it is reset and its rows are lost. The early return on an empty key never runs after the Guid
-        /// fallback, since Guid.ToString never returns an empty string.
+        /// is used and stored as that id, so the next launch opens the file with the same key. The
+        /// early return on an empty key never runs after the Guid fallback, since Guid.ToString
+        /// never returns an empty string.
         /// </summary>
         private void InitializeDB(ILiteDatabase liteDatabase = null)
         {
@@ -126,14 +126,14 @@ namespace TORRELIN.Core
                     if (!string.IsNullOrEmpty(TORRELIN.Data.Helpers.Settings.Instance.IOSDeviceId))
                         key = TORRELIN.Data.Helpers.Settings.Instance.IOSDeviceId;
                     else
-                        key = Guid.NewGuid().ToString();
+                        key = TORRELIN.Data.Helpers.Settings.Instance.IOSDeviceId = Guid.NewGuid().ToString();
                 }
                 else
                 {
                     if (!string.IsNullOrEmpty(TORRELIN.Data.Helpers.Settings.Instance.AndroidDeviceId))
                         key = TORRELIN.Data.Helpers.Settings.Instance.AndroidDeviceId;
                     else
-                        key = Guid.NewGuid().ToString();
+                        key = TORRELIN.Data.Helpers.Settings.Instance.AndroidDeviceId = Guid.NewGuid().ToString();
                 }
 
                 if (string.IsNullOrEmpty(key))
@@ -149,7 +149,9 @@ namespace TORRELIN.Core
                 bool exists = System.IO.File.Exists(litePath);
                 // An injected database replaces opening the file, so the same setup can run
                 // against a supplied ILiteDatabase. The file path and password are still computed
-                // before this point.
+                // before this point. The connection it replaces is closed first, so that its file
+                // handle does not stand in the way of the new one.
+                database?.Dispose();
                 if (liteDatabase == null)
                 {
                     database = new LiteDatabase(connectionString);
@@ -227,24 +229,22 @@ namespace TORRELIN.Core
         /// Disposes the database, deletes the database file and its log file beside it, and
         /// reopens a new empty one. All
         /// stored records are lost. Any failure is only logged, so after a failed delete the
-        /// service may hold a disposed database.
+        /// service may hold a disposed database, and IsInitialized is then false.
         /// </summary>
         public void Reset()
         {
             try
             {
                 database?.Dispose();
+                IsInitialized = false;
                 bool exists = System.IO.File.Exists(litePath);
 
                 System.IO.File.Delete(litePath);
                 System.IO.File.Delete(Path.Combine(Path.GetDirectoryName(litePath), Path.GetFileNameWithoutExtension(litePath) + "-log" + Path.GetExtension(litePath)));
                 // InitializeDB already runs InitializeBson and sets IsInitialized when it
-                // succeeds. The two lines after it repeat that work, and they also set
-                // IsInitialized even when InitializeDB logged a failure.
+                // succeeds. The line after it repeats that work.
                 InitializeDB();
                 InitializeBson();
-
-                IsInitialized = true;
 
             }
             catch (Exception ex)
@@ -299,9 +299,9 @@ namespace TORRELIN.Core
             }
             catch (LiteException liteException)
             {
-                // Every LiteException or IOException leads to a recursive retry with no attempt
-                // limit. If recovery cannot clear the cause, this call keeps retrying. The retry
-                // hands on IgnoreExceptions, so a batch keeps the tolerance it asked for.
+                // A LiteException or IOException that recovery mends leads to a retry; one it
+                // cannot mend is thrown back by HandleLiteException. The retry hands on
+                // IgnoreExceptions, so a batch keeps the tolerance it asked for.
                 LoggerService.Instance.TrackError(liteException);
 
                 await HandleLiteException(liteException);
@@ -856,8 +856,6 @@ namespace TORRELIN.Core
         /// <summary>
         /// Every call here uses the unfiltered drop, so the tables are emptied and recreated one by
         /// one. An exception stops the sequence partway and leaves the remaining tables untouched.
-        /// This list leaves out Othertask, ChatDisplayModel and Topic, so their rows survive a
-        /// clear.
         /// </summary>
         public async Task ClearAllTables()
         {
@@ -878,9 +876,12 @@ namespace TORRELIN.Core
                 await DeleteAllLite<TimeZoneInfoModel>();
                 await DeleteAllLite<SignUpModel>();
                 await DeleteAllLite<POCtask>();
+                await DeleteAllLite<Othertask>();
                 await DeleteAllLite<Consumer>();
                 await DeleteAllLite<PatientBasicInfo>();
                 await DeleteAllLite<VBCTasksDetail>();
+                await DeleteAllLite<ChatDisplayModel>();
+                await DeleteAllLite<Topic>();
                 await DeleteAllLite<SecureSettingsModel>();
                 await DeleteAllLite<PatientsDataModel>();
                 await DeleteAllLite<VisitModel>();
@@ -999,9 +1000,10 @@ namespace TORRELIN.Core
         /// message text. A "did not terminate properly" or "locked for more than" message reopens
         /// the database on the same file, so stored rows are kept. An open-transaction
         /// LiteException rolls back and waits 100 ms. An IOException with code 25 or a sharing
-        /// violation, and any non-IO exception not matched earlier, calls Reset, which deletes the
-        /// file and all stored data. Any other IOException does nothing, so the caller's retry runs
-        /// against the same state.
+        /// violation, a subclass of IOException, and a LiteException that finds the file itself
+        /// invalid call Reset, which deletes the file and all stored data. Anything else, such as
+        /// a duplicate key, is thrown back to the caller, since its retry would only fail the same
+        /// way.
         /// </summary>
         private async Task HandleLiteException(Exception lex)
         {
@@ -1039,17 +1041,19 @@ namespace TORRELIN.Core
                         return;
                     }
                 }
-                else
+                else if (!(lex is LiteException liteException) || liteException.ErrorCode == LiteException.INVALID_DATABASE || liteException.ErrorCode == LiteException.INVALID_DATAFILE_STATE)
                 {
-                    //Database not closed properly, Exception occured inside a transaction
+                    // The file itself can't be read, so it is made anew.
                     Reset();
                     await Task.Delay(50);
+                    return;
                 }
             }
             catch (Exception e)
             {
                 LoggerService.Instance.TrackError(e);
             }
+            throw lex;
         }
 
         public async Task CheckDatabase()

@@ -23,8 +23,8 @@ namespace TORRELIN.Core
             try
             {
                 // HTTP failures from the token request are rethrown unchanged; any other failure
-                // is reported to the logger and replaced by a generic key message, which drops the
-                // original exception.
+                // is reported to the logger and wrapped in a generic key message, which keeps the
+                // original exception as its inner one.
                 return source.GetAccessToken();
             }
             catch (HttpRequestException)
@@ -34,7 +34,7 @@ namespace TORRELIN.Core
             catch (Exception ex)
             {
                 LoggerService.Instance.TrackError(ex);
-                throw new Exception("Translator Text API key may not be valid, please check");
+                throw new Exception("Translator Text API key may not be valid, please check", ex);
             }
         }
 
@@ -192,12 +192,11 @@ namespace TORRELIN.Core
                     Thread.Yield();
                 }
 
-                // A fault is rethrown as the task's AggregateException, so a timeout or HTTP error
-                // arrives wrapped and is not caught by the HttpRequestException handler in
-                // getAuthToken.
+                // A fault is rethrown as the exception inside the task's AggregateException, so an
+                // HTTP error reaches the HttpRequestException handler in getAuthToken.
                 if (task.IsFaulted)
                 {
-                    throw task.Exception;
+                    throw task.Exception.InnerException;
                 }
 
                 if (task.IsCanceled)

@@ -37,13 +37,14 @@ namespace TORRELIN.Core
         }
 
         /// <summary>
-        /// Declared async void, so constructors return before startup finishes and init stays false
-        /// meanwhile; each tracking call made in that window starts initialization again.
+        /// Declared async void, so constructors return before startup finishes. init is set before
+        /// the first await, so a tracking call made in that window does not start it again.
         /// </summary>
         public async void InitializeLogging()
         {
             if (ShouldNotUse)
                 return;
+            init = true;
 
             Microsoft.AppCenter.AppCenter.LogLevel = Microsoft.AppCenter.LogLevel.Verbose;
 
@@ -90,9 +91,6 @@ namespace TORRELIN.Core
                 // at that moment.
                 Instance.TrackError(ex);
             }
-            // Set only after every await above, so a failure before this point leaves init false
-            // and the next tracking call retries initialization.
-            init = true;
         }
 
         void Crashes_FailedToSendErrorReport(object sender, FailedToSendErrorReportEventArgs e)
@@ -116,11 +114,10 @@ namespace TORRELIN.Core
             if (ShouldNotUse)
                 return;
 
-            // Event names are cut to five characters, so names sharing their first five characters
-            // are reported as the same event.
-            if (name.Length > 5)
+            // Event names are cut to 256 characters, the longest name the analytics service takes.
+            if (name.Length > 256)
             {
-                name = name.Substring(0, 5);
+                name = name.Substring(0, 256);
             }
             if (!init)
             {

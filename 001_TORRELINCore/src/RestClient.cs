@@ -9,6 +9,7 @@ using System.Net.Http.Headers;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using TORRELIN.Data.Helpers;
@@ -21,7 +22,7 @@ namespace TORRELIN.Core
 
         public static RestClient Instance { get; } = new RestClient();
         private String authToken = "";
-        private Boolean awsFlow = false;
+        private readonly AsyncLocal<Boolean> awsFlow = new AsyncLocal<Boolean>();
         #region "--------Private Properties--------"
         readonly JsonSerializerSettings _serializerSettings;
         private String serverKey;
@@ -86,7 +87,7 @@ namespace TORRELIN.Core
             return httpClient;
         }
 
-        private HttpRequestMessage ProcessRequest(HttpMethod method, string url, object payload = null, Boolean includeZumo = false,bool includePDL= false, bool longRequest = false)
+        private HttpRequestMessage ProcessRequest(HttpMethod method, string url, object payload = null, Boolean includeZumo = false,bool includePDL= false, bool longRequest = false, bool useAuthToken = true)
         {
 
 
@@ -94,12 +95,13 @@ namespace TORRELIN.Core
             {
                 HttpRequestMessage httpRequest = PrepareRequest(method, url, payload);
 
-                if (!String.IsNullOrEmpty(authToken))
+                if (useAuthToken && !String.IsNullOrEmpty(authToken))
                     httpRequest.Headers.Authorization = new AuthenticationHeaderValue("Bearer", authToken);
 
                 // awsFlow is set by the upload call that asked for it and switched off again in
-                // the finally below, so it shapes this one request only.
-                if (awsFlow)
+                // the finally below, so it shapes this one request only. It is async-local, so a
+                // request running beside that call, or after it failed, never sees it.
+                if (awsFlow.Value)
                 {
                     MultipartFormDataContent form = new MultipartFormDataContent();
                     // The value passed as the payload is used as a file path here: when awsFlow is
@@ -118,7 +120,7 @@ namespace TORRELIN.Core
             }
             finally
             {
-                awsFlow = false;
+                awsFlow.Value = false;
             }
         }
 
@@ -132,7 +134,7 @@ namespace TORRELIN.Core
                 string payloadJson = JsonConvert.SerializeObject(payload);
                 // In the upload flow this string body gets the multipart media type, but
                 // ProcessRequest later replaces it with a real form.
-                if (!awsFlow)
+                if (!awsFlow.Value)
                     httpRequest.Content = new StringContent(payloadJson, Encoding.UTF8, "application/json");
                 else
                     httpRequest.Content = new StringContent(payloadJson, Encoding.UTF8, "multipart/form-data");
@@ -232,9 +234,9 @@ namespace TORRELIN.Core
                         // use.
                         var authTokenValue = HextoString(tokenValue);
 
-                        // If decoding yields nothing or useAuthToken is false, the token from an
-                        // earlier call stays in place and is still sent, because authToken is
-                        // shared across calls.
+                        // If decoding yields nothing, the token from an earlier call stays in place
+                        // and is still sent, because authToken is shared across calls; with
+                        // useAuthToken false no token is sent.
                         if (!String.IsNullOrEmpty(authTokenValue) & useAuthToken)
                             authToken = authTokenValue;
                     }
@@ -248,7 +250,7 @@ namespace TORRELIN.Core
 
               
 
-                    var httpRequest = ProcessRequest(HttpMethod.Get, url);
+                    using var httpRequest = ProcessRequest(HttpMethod.Get, url, useAuthToken: useAuthToken);
 
                     using (var httpClient = GetClient())
                     {
@@ -312,8 +314,8 @@ namespace TORRELIN.Core
 
 
         /// <summary>
-        /// isAWSUpload switches the shared awsFlow field on for this request only when the live API
-        /// is enabled; otherwise the body is sent as JSON.
+        /// isAWSUpload switches awsFlow on for this call's request only when the live API is
+        /// enabled; otherwise the body is sent as JSON.
         /// </summary>
         public async Task<T> PostAsync<T>(string url, object payload, bool useAuthToken = true, bool longRequest = false,bool isAWSUpload=false)
         {
@@ -326,7 +328,7 @@ namespace TORRELIN.Core
 
                 if (Data.Helpers.Settings.Instance.IsLiveApiEnabled)
                 {
-                    awsFlow = isAWSUpload;
+                    awsFlow.Value = isAWSUpload;
                     string tokenValue = "";
                     List<SecureSettingsModel> model =  await DBService.Instance.GetAllLite<SecureSettingsModel>();
                     if (model != null && model.ToList().Count > 0)
@@ -348,7 +350,7 @@ namespace TORRELIN.Core
                   errorModel.RequestUrl = url;
 
 
-                var httpRequest = ProcessRequest(HttpMethod.Post, url, payload);
+                using var httpRequest = ProcessRequest(HttpMethod.Post, url, payload, useAuthToken: useAuthToken);
 
                 using (var httpClient = GetClient(longRequest))
                 {
@@ -423,7 +425,7 @@ namespace TORRELIN.Core
                 errorModel.RequestType = "PUT";
                 errorModel.RequestUrl = url;
 
-                var httpRequest = ProcessRequest(HttpMethod.Put, url, payload);
+                using var httpRequest = ProcessRequest(HttpMethod.Put, url, payload, useAuthToken: useAuthToken);
 
                 using (var httpClient = GetClient())
                 {
@@ -495,7 +497,7 @@ namespace TORRELIN.Core
 
 
 
-                var httpRequest = ProcessRequest(HttpMethod.Get, url, payload);
+                using var httpRequest = ProcessRequest(HttpMethod.Get, url, payload, useAuthToken: useAuthToken);
 
                 using (var httpClient = GetClient(longRequest))
                 {
@@ -580,7 +582,7 @@ namespace TORRELIN.Core
 
                 if (Data.Helpers.Settings.Instance.IsLiveApiEnabled)
                 {
-                    awsFlow = isAwsFlow;
+                    awsFlow.Value = isAwsFlow;
                     string tokenValue = "";
                     List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
                     if (model != null && model.ToList().Count > 0)
@@ -598,7 +600,7 @@ namespace TORRELIN.Core
                
 
 
-                var httpRequest = ProcessRequest(HttpMethod.Put, url, payload);
+                using var httpRequest = ProcessRequest(HttpMethod.Put, url, payload, useAuthToken: useAuthToken);
 
                 using (var httpClient = GetClient())
                 {
@@ -674,7 +676,7 @@ namespace TORRELIN.Core
             try
             {
                 
-                awsFlow = true;
+                awsFlow.Value = true;
 
                 string serializedResult = "";
                 
@@ -683,7 +685,7 @@ namespace TORRELIN.Core
 
 
 
-                var httpRequest = ProcessRequest(HttpMethod.Put, url, payload);
+                using var httpRequest = ProcessRequest(HttpMethod.Put, url, payload, useAuthToken: useAuthToken);
 
                 using (var httpClient = GetClient())
                 {
@@ -775,7 +777,7 @@ namespace TORRELIN.Core
 
                 if (Data.Helpers.Settings.Instance.IsLiveApiEnabled)
                 {
-                    awsFlow = isAWSUpload;
+                    awsFlow.Value = isAWSUpload;
                     string tokenValue = "";
                     List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
                     if (model != null && model.ToList().Count > 0)
@@ -797,7 +799,7 @@ namespace TORRELIN.Core
                 errorModel.RequestUrl = url;
 
 
-                var httpRequest = ProcessRequest(HttpMethod.Post, url, payload);
+                using var httpRequest = ProcessRequest(HttpMethod.Post, url, payload, useAuthToken: useAuthToken);
 
                 // Extra headers are added after the bearer token, so adding a second Authorization
                 // header throws; Headers.Add also rejects content headers such as Content-Type.
@@ -900,7 +902,7 @@ namespace TORRELIN.Core
                 errorModel.RequestType = method.Method;
                 errorModel.RequestUrl = url;
 
-                using (var httpRequest = ProcessRequest(method, url, payload, includeZumo, false, longRequest))
+                using (var httpRequest = ProcessRequest(method, url, payload, includeZumo, false, longRequest, useAuthToken))
                 using (var httpClient = GetClient(longRequest))
                 {
                     httpClient.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue() { NoCache = true };

@@ -18,7 +18,7 @@ namespace TORRELIN.Core
 {
     /// <summary>
     /// Saves one visit media file under the visit folder, records it in the local database, and
-    /// when connected sends it alone or with every other unsent file as one zip.
+    /// when connected sends it alone or with every other unsent file of the visit as one zip.
     /// </summary>
     public class SaveLocalFileAndUploadToAws : ISaveLocalFileAndUploadToAws
     {
@@ -91,7 +91,7 @@ namespace TORRELIN.Core
                 {
                     memoryStream = new MemoryStream(byteArray);
 
-                    using (var fileStream = System.IO.File.Create(_fileFullPath, (int)memoryStream.Length))
+                    using (var fileStream = System.IO.File.Create(_fileFullPath))
                     {
                         // Converts Stream To Byte[]
                         byte[] bytes = new byte[memoryStream.Length];
@@ -109,15 +109,18 @@ namespace TORRELIN.Core
                     Settings.Instance.RandomNumber = randomNumber;
                     System.IO.File.Copy(filePath, _fileFullPath);
                 }
-                else if (mediaType.Contains(".txt") && pageType.Contains("nc_") && byteArray != null)
+                else if (mediaType.Contains(".txt") && pageType.Contains("nc_") && textString != null)
                 {
-                    memoryStream = new MemoryStream(byteArray);
+                    memoryStream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(textString));
                     System.IO.File.WriteAllText(_fileFullPath, textString);
                 }
             }
             catch (Exception ex)
             {
+                // A file that could not be saved is neither recorded nor sent.
                 LoggerService.Instance.TrackError(ex);
+                returnModel.IsStorageError = true;
+                return returnModel;
             }
             var mediaModel = new MediaModel
             {
@@ -130,9 +133,9 @@ namespace TORRELIN.Core
             // The new record goes in first, so the unsent query below always counts this file too.
             await db.UpdateLite(mediaModel);
             string url = string.Empty;
-            // One unsent file means only this file is pending and goes alone; more than one goes
-            // as a zip.
-            List<MediaModel> isUploadedCollection = await db.GetAllLite<MediaModel>(m => m.IsUploaded == false);
+            // One unsent file of this visit means only this file is pending and goes alone; more
+            // than one goes as a zip of the visit's folder.
+            List<MediaModel> isUploadedCollection = await db.GetAllLite<MediaModel>(m => m.IsUploaded == false && m.VisitId == visitId);
             try
             {
                 SecureSettingsModel secureModel = new SecureSettingsModel();
@@ -164,9 +167,8 @@ namespace TORRELIN.Core
                     bool isUploaded = await UploadToS3(_fileFullPath, result.FirstOrDefault());
                     returnModel.IsStorageError = !isUploaded;
 
-                    // The file is marked sent even when the upload failed; only IsStorageError
-                    // reflects the failure.
-                    mediaModel.IsUploaded = true;
+                    // A file that the upload did not take stays unsent, and goes with the next save.
+                    mediaModel.IsUploaded = isUploaded;
                     await db.UpdateLite(mediaModel);
                 }
 
@@ -183,15 +185,15 @@ namespace TORRELIN.Core
 
                     url = GetBaseUrl() + "private/v1/fileuploads/provider/" + secureModel.SelectedGlobalProviderId + "/office/" + secureModel.SelectedGlobalOfficeId + "/visit/" + visitId;
                     var uploadResponse = await restClient.PostAsync<SuccessUploadModel>(url, zipFileFullOath, true, true, true);
+                    System.IO.File.Delete(zipFileFullOath);
                     // Any non-null response counts as success.
                     var isUploaded = uploadResponse != null ? 1 : 0;
                     var response = isUploaded != 0;
                     returnModel.IsStorageError = !response;
-                    // Every file in the pending list is marked sent after the zip post, whatever
-                    // the outcome.
+                    // Every file in the pending list is marked sent when the zip post succeeded.
                     foreach (var fileItem in isUploadedCollection)
                     {
-                        fileItem.IsUploaded = true;
+                        fileItem.IsUploaded = response;
                         await db.UpdateLite(fileItem);
                     }
                 }
@@ -201,13 +203,7 @@ namespace TORRELIN.Core
             {
                 LoggerService.Instance.TrackError(exception);
 
-                // Pending files are marked sent on REST errors as well, so they are not retried on
-                // the next save.
-                foreach (var fileItem in isUploadedCollection)
-                {
-                    fileItem.IsUploaded = true;
-                    await db.UpdateLite(fileItem);
-                }
+                // Pending files stay unsent on REST errors, so they are retried on the next save.
 
                 // A 500 reply is reported as a server error and its body is not parsed.
                 if (exception.statusCode == HttpStatusCode.InternalServerError)
@@ -217,9 +213,17 @@ namespace TORRELIN.Core
                     return returnModel;
                 }
 
-                // Error codes from the reply body decide the flags; an unlisted code leaves them
-                // as they were.
-                var errorHandler = JsonConvert.DeserializeObject<ErrorHandleModel>(exception.responseBody);
+                // Error codes from the reply body decide the flags; an unlisted code, or a body that
+                // is not JSON, leaves them as they were.
+                ErrorHandleModel errorHandler = null;
+                try
+                {
+                    errorHandler = JsonConvert.DeserializeObject<ErrorHandleModel>(exception.responseBody);
+                }
+                catch (JsonException ex)
+                {
+                    LoggerService.Instance.TrackError(ex);
+                }
                 if (errorHandler != null)
                 {
                     try
@@ -251,11 +255,6 @@ namespace TORRELIN.Core
             catch (Exception ex)
             {
                 LoggerService.Instance.TrackError(ex);
-                foreach (var fileItem in isUploadedCollection)
-                {
-                    fileItem.IsUploaded = true;
-                    await db.UpdateLite(fileItem);
-                }
             }
             return returnModel;
         }
@@ -292,9 +291,9 @@ namespace TORRELIN.Core
         {
             try
             {
-                var stream = System.IO.File.OpenRead(filename);
+                using var stream = System.IO.File.OpenRead(filename);
 
-                var client = new HttpClient();
+                using var client = new HttpClient();
                 var response =
                     await
                         client.PutAsync(new Uri(preSignedUrl),
@@ -316,7 +315,7 @@ namespace TORRELIN.Core
 
         /// <summary>
         /// Writes a zip with a new GUID name into the ZipFolder directory and returns its path, or
-        /// an empty string on failure.
+        /// an empty string on failure. The caller deletes the zip once it is posted.
         /// </summary>
         private string CreateZipFolder(string directory)
         {
@@ -342,7 +341,7 @@ namespace TORRELIN.Core
             {
                 using (var localStream = System.IO.File.OpenRead(tempFileName))
                 {
-                    var client = new HttpClient();
+                    using var client = new HttpClient();
 
                     var status =
                         await

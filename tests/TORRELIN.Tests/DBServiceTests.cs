@@ -58,7 +58,7 @@ namespace TORRELIN.Tests
         }
 
         [Fact]
-        public async Task AReopenedDatabaseKeepsItsRowsUnderTheSameDeviceId()
+        public async Task AReopenedDatabaseKeepsItsRowsUnderTheSameDeviceIdOrWithNone()
         {
             await Phone.OpenDatabase();
             var row = Media("v1", "kept.png");
@@ -68,6 +68,34 @@ namespace TORRELIN.Tests
             DBService.InitializeInstance();
 
             Assert.Equal("kept.png", (await DBService.Instance.GetById<MediaModel>(row.Id)).FileName);
+
+            Settings.Instance.AndroidDeviceId = "";
+            DBService.Instance.Reset();
+            await DBService.Instance.InsertLite(row);
+            DBService.Instance.Dispose();
+            DBService.InitializeInstance();
+
+            Assert.Equal("kept.png", (await DBService.Instance.GetById<MediaModel>(row.Id))?.FileName);
+            Settings.Instance.AndroidDeviceId = Phone.DeviceId;
+            DBService.Instance.Reset();
+        }
+
+        [Fact]
+        public async Task ADuplicateKeyFailsTheInsertAndKeepsTheStoredRows()
+        {
+            await Phone.OpenDatabase();
+            await DBService.Instance.DeleteAllLite<MediaModel>();
+            var row = Media("v1", "kept.png");
+            await DBService.Instance.InsertLite(row);
+            DBService.Instance.Dispose();
+            var file = new LiteDatabase(new ConnectionString { Filename = Path.Combine(FileSystem.AppDataDirectory, DBService.LiteFile), Password = Phone.DeviceId });
+            file.GetCollection<MediaModel>("MediaModel").EnsureIndex(m => m.FileName, true);
+            DBService.InitializeInstance(file);
+
+            await Assert.ThrowsAsync<LiteException>(() => DBService.Instance.InsertLite(Media("v1", "kept.png")));
+
+            Assert.Equal("kept.png", (await DBService.Instance.GetById<MediaModel>(row.Id))?.FileName);
+            await DBService.Instance.DeleteAllLite<MediaModel>();
         }
 
         [Fact]
@@ -116,18 +144,17 @@ namespace TORRELIN.Tests
         }
 
         [Fact]
-        public async Task ClearAllTablesEmptiesItsTablesAndLeavesOthertask()
+        public async Task ClearAllTablesEmptiesTheAppTables()
         {
             await Phone.OpenDatabase();
             var db = DBService.Instance;
-            await db.DeleteAllLite<Othertask>();
             await db.InsertLite(Media("v1", "a.png"));
             await db.InsertLite(new Othertask());
 
             await db.ClearAllTables();
 
             Assert.Equal(0, await db.GetTableCount<MediaModel>());
-            Assert.Equal(1, await db.GetTableCount<Othertask>());
+            Assert.Equal(0, await db.GetTableCount<Othertask>());
         }
     }
 }

@@ -48,13 +48,13 @@ namespace TORRELIN.Tests
         }
 
         [Fact]
-        public async Task TrackAnalyticsEventCutsTheNameToFiveCharacters()
+        public async Task TrackAnalyticsEventKeepsTheWholeName()
         {
             string tag = Guid.NewGuid().ToString();
 
             LoggerService.Instance.TrackAnalyticsEvent("ClockInPressed", new Dictionary<string, string> { { "tag", tag } });
 
-            Assert.StartsWith("Event Clock {", await TrackedLine(tag));
+            Assert.StartsWith("Event ClockInPressed {", await TrackedLine(tag));
         }
 
         [Fact]

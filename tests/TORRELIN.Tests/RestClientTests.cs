@@ -49,8 +49,11 @@ namespace TORRELIN.Tests
             await client.DeleteAsync<string>(url);
             await Assert.ThrowsAsync<RestClientException>(() => client.GetAsync<string>(url));
 
-            var urls = await client.PostAsync<List<string>>(server.BaseUrl + "private/v1/presignedurls/provider/p1/office/o1/visit/v1/action/signedurls", new[] { "a.png" });
+            string signedUrls = server.BaseUrl + "private/v1/presignedurls/provider/p1/office/o1/visit/v1/action/signedurls";
+            var urls = await client.PostAsync<List<string>>(signedUrls, new[] { "a.png" });
             Assert.Equal(new[] { server.BaseUrl + "files/v1/a.png" }, urls);
+            var error = await Assert.ThrowsAsync<RestClientException>(() => client.PostAsync<List<string>>(signedUrls, new[] { "a.png" }, useAuthToken: false));
+            Assert.Equal(HttpStatusCode.Unauthorized, error.statusCode);
         }
 
         [Fact]
@@ -76,7 +79,7 @@ namespace TORRELIN.Tests
         }
 
         [Fact]
-        public async Task PutAsyncS3BucketUploadsAZipAndAGetRightAfterItWorks()
+        public async Task AZipUploadLeavesJsonCallsAfterAndBesideItAsJson()
         {
             await SignIn();
             string zipPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
@@ -89,6 +92,12 @@ namespace TORRELIN.Tests
             Assert.Equal(File.ReadAllText(zipPath), await RestClient.Instance.GetAsync<string>(url));
             await RestClient.Instance.PutAsync<string>(server.BaseUrl + "files/v3/after.json", new ScreenModel(), true);
             Assert.False((await RestClient.Instance.GetAsync<ScreenModel>(server.BaseUrl + "files/v3/after.json")).IsClockIn);
+
+            var upload = RestClient.Instance.PostAsync<Dictionary<string, int>>(server.BaseUrl + "private/v1/fileuploads/provider/p1/office/o1/visit/v4", zipPath, true, true, true);
+            await RestClient.Instance.PutAsync<string>(server.BaseUrl + "files/v4/during.json", new ScreenModel { IsClockIn = true }, true);
+
+            Assert.Equal(1, (await upload)["Entries"]);
+            Assert.True((await RestClient.Instance.GetAsync<ScreenModel>(server.BaseUrl + "files/v4/during.json")).IsClockIn);
         }
 
         [Fact]

@@ -74,9 +74,11 @@ namespace TORRELIN.Tests
         {
             var uploader = await Uploader();
             uploader.IsConnected = false;
+            string otherVisit = "other-" + visitId;
+            await uploader.SaveLocalFileAndUpload(otherVisit, null, "signature_", ".png", "notes", new byte[] { 9 });
             await uploader.SaveLocalFileAndUpload(visitId, null, "signature_", ".png", "notes", new byte[] { 1 });
             await uploader.SaveLocalFileAndUpload(visitId, null, "photo_", ".png", "notes", new byte[] { 2 });
-            Assert.Equal(2, (await DBService.Instance.GetAllLite<MediaModel>(m => !m.IsUploaded)).Count);
+            Assert.Equal(2, (await DBService.Instance.GetAllLite<MediaModel>(m => !m.IsUploaded && m.VisitId == visitId)).Count);
 
             uploader.IsConnected = true;
             var result = await uploader.SaveLocalFileAndUpload(visitId, null, "photo_", ".png", "notes", new byte[] { 3 });
@@ -85,7 +87,22 @@ namespace TORRELIN.Tests
             string zip = Directory.GetFiles(Path.Combine(server.Storage, "uploads", visitId)).Single();
             using (var archive = ZipFile.OpenRead(zip))
                 Assert.Equal(3, archive.Entries.Count);
-            Assert.All(await DBService.Instance.GetAllLite<MediaModel>(), m => Assert.True(m.IsUploaded));
+            Assert.All(await DBService.Instance.GetAllLite<MediaModel>(m => m.VisitId == visitId), m => Assert.True(m.IsUploaded));
+            Assert.False((await DBService.Instance.GetLiteByFilter<MediaModel>(m => m.VisitId == otherVisit)).IsUploaded);
+        }
+
+        [Fact]
+        public async Task AFileTheStorageDoesNotTakeIsAStorageErrorAndStaysPending()
+        {
+            var uploader = await Uploader();
+            // A file stands where the storage would make this visit's folder.
+            Directory.CreateDirectory(Path.Combine(server.Storage, "files"));
+            File.WriteAllText(Path.Combine(server.Storage, "files", visitId), "");
+
+            var result = await uploader.SaveLocalFileAndUpload(visitId, null, "signature_", ".png", "notes", new byte[] { 1 });
+
+            Assert.True(result.IsStorageError);
+            Assert.False((await DBService.Instance.GetLiteByFilter<MediaModel>(m => m.VisitId == visitId)).IsUploaded);
         }
 
         [Fact]
@@ -96,6 +113,7 @@ namespace TORRELIN.Tests
             var result = await uploader.SaveLocalFileAndUpload(visitId, null, "signature_", ".png", "notes", new byte[] { 1 });
 
             Assert.True(result.IsServerError);
+            Assert.False((await DBService.Instance.GetLiteByFilter<MediaModel>(m => m.VisitId == visitId)).IsUploaded);
         }
 
         [Fact]
@@ -109,6 +127,11 @@ namespace TORRELIN.Tests
             await uploader.SaveLocalFileAndUpload(visitId, null, "voice_", ".wav", "notes", filePath: recording);
 
             Assert.Equal(File.ReadAllBytes(recording), File.ReadAllBytes(SavedFile(".wav")));
+
+            var failed = await uploader.SaveLocalFileAndUpload(visitId, null, "voice_", ".wav", "notes", filePath: recording + ".missing");
+
+            Assert.True(failed.IsStorageError);
+            Assert.Single(await DBService.Instance.GetAllLite<MediaModel>(m => m.VisitId == visitId));
         }
 
         [Fact]
@@ -122,7 +145,7 @@ namespace TORRELIN.Tests
                 string picture = Path.GetTempFileName();
                 File.WriteAllBytes(picture, new byte[] { 137, 80, 78, 71, capture });
                 await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".png", "notes", filePath: picture);
-                await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".txt", "notes", new byte[0], textString: "Note " + capture);
+                await uploader.SaveLocalFileAndUpload(visitId, null, "nc_", ".txt", "notes", textString: "Note " + capture);
             }
 
             string folder = new DirectoryService().CreateDirectory(visitId + "/notes");
