@@ -146,7 +146,6 @@ namespace TORRELIN.Core
                 string documentsPath = FileSystem.AppDataDirectory;
                 litePath = Path.Combine(documentsPath, LiteFile);
                 connectionString.Filename = litePath;
-                bool exists = System.IO.File.Exists(litePath);
                 // An injected database replaces opening the file, so the same setup can run
                 // against a supplied ILiteDatabase. The file path and password are still computed
                 // before this point. The connection it replaces is closed first, so that its file
@@ -237,7 +236,6 @@ namespace TORRELIN.Core
             {
                 database?.Dispose();
                 IsInitialized = false;
-                bool exists = System.IO.File.Exists(litePath);
 
                 System.IO.File.Delete(litePath);
                 System.IO.File.Delete(Path.Combine(Path.GetDirectoryName(litePath), Path.GetFileNameWithoutExtension(litePath) + "-log" + Path.GetExtension(litePath)));
@@ -652,7 +650,7 @@ namespace TORRELIN.Core
                     // storage exists yet.
                     if (!database.CollectionExists(typeof(T).Name))
                     {
-                        var col = database.GetCollection<T>(typeof(T).Name);
+                        database.GetCollection<T>(typeof(T).Name);
                     }
                     output = true;
                 });
@@ -678,7 +676,6 @@ namespace TORRELIN.Core
                     InitializeDB();
                 }
                 string collectName = typeof(T).Name;
-                T data = new T();
                 var id = new BsonValue(key);
                 bool output = true;
                 await Task.Run(() =>
@@ -731,7 +728,7 @@ namespace TORRELIN.Core
                     output = database.DropCollection(collectName);
                     if (!database.CollectionExists(collectName))
                     {
-                        var col = database.GetCollection<T>(collectName);
+                        database.GetCollection<T>(collectName);
                     }
                 });
                 return output;
@@ -906,8 +903,7 @@ namespace TORRELIN.Core
         #endregion
         /// <summary>
         /// Returns 0 both for a table that does not exist and on any error, so the result alone
-        /// cannot tell an empty table from a failure. The int cast would wrap for counts above
-        /// int.MaxValue.
+        /// cannot tell an empty table from a failure.
         /// </summary>
         public async Task<int> GetTableCount<T>() where T : new()
         {
@@ -921,7 +917,7 @@ namespace TORRELIN.Core
                         if (database.CollectionExists(tableName))
                         {
                             var collection = database.GetCollection<T>(tableName);
-                            count = (int)collection.Count();
+                            count = collection.Count();
                         }
                     });
                     return count;
@@ -1009,14 +1005,14 @@ namespace TORRELIN.Core
         {
             try
             {
-                string ex = lex.Message.ToLower();
-                if (ex.Contains("your datafile did not terminate properly during the writing process. reopen the file"))
+                string message = lex.Message.ToLower();
+                if (message.Contains("your datafile did not terminate properly during the writing process. reopen the file"))
                 {
                     //Database not closed properly, Exception occured inside a transaction
                     InitializeDB();
                     return;
                 }
-                if (ex.Contains("timeout. database is locked for more than"))
+                if (message.Contains("timeout. database is locked for more than"))
                 {
                     // LiteDB is stuck
                     InitializeDB();
@@ -1024,7 +1020,7 @@ namespace TORRELIN.Core
                 }
                 // The exact type is compared here, not an is-check, so a subclass of LiteException
                 // does not match this branch and falls through to the non-IO Reset branch.
-                if (lex.GetType() == typeof(LiteException) && ex.Contains("current thread already contains an open transaction"))
+                if (lex.GetType() == typeof(LiteException) && message.Contains("current thread already contains an open transaction"))
                 {
                     database.Rollback();
                     await Task.Delay(100);
@@ -1034,7 +1030,7 @@ namespace TORRELIN.Core
                 // FileNotFoundException goes to the else branch and triggers Reset.
                 if (lex.GetType() == typeof(IOException))
                 {
-                    if (ex.Contains("win32 io returned 25") || ex.Contains("sharing violation on path"))
+                    if (message.Contains("win32 io returned 25") || message.Contains("sharing violation on path"))
                     {
                         Reset();
                         await Task.Delay(50);
