@@ -53,12 +53,6 @@ namespace TORRELIN.Core
             {
                 ServerCertificateCustomValidationCallback = (HttpRequestMessage sender, X509Certificate2 cert, X509Chain chain, SslPolicyErrors sslPolicyErrors) =>
                 {
-                    // This local value is never read; the comparison below calls
-                    // GetPublicKeyString again, and a null certificate makes that side null, so
-                    // the match fails.
-                    string certificatePublicKey = cert?.GetPublicKeyString();
-
-
                     // With no pinned key yet, the handler falls back to the platform's normal
                     // result and accepts only a certificate with no policy errors.
                     if (String.IsNullOrEmpty(serverKey)) return sslPolicyErrors == SslPolicyErrors.None;
@@ -66,7 +60,7 @@ namespace TORRELIN.Core
                     // The pin compares the configured key, with spaces removed and upper-cased,
                     // against the certificate's public key as a hex string, so the stored key must
                     // be that same hex form; any chain or name errors are ignored once a key is
-                    // set, and a match alone decides.
+                    // set, and a match alone decides. A null certificate never matches.
                     Boolean isCorrect = serverKey.Replace(" ", null).ToUpper(CultureInfo.InvariantCulture) == cert?.GetPublicKeyString();
 
                     if (!isCorrect)
@@ -146,23 +140,21 @@ namespace TORRELIN.Core
         private Uri PrepareUri(string url)
         {
 
-            var uri = new Uri(url);
-
-            return uri;
+            return new Uri(url);
         }
         /// <summary>
         /// A caller-supplied handler fully replaces the default one, so it decides by itself which
         /// status codes throw.
         /// </summary>
-        private void HandleIfErrorResponse(HttpStatusCode statusCode, string content,Action<HttpStatusCode,string> errorModel=null)
+        private void HandleIfErrorResponse(HttpStatusCode statusCode, string content,Action<HttpStatusCode,string> errorHandler=null)
         {
 
 
            
 
-            if (errorModel != null)
+            if (errorHandler != null)
             {
-                errorModel(statusCode, content);
+                errorHandler(statusCode, content);
             }
             else
             {
@@ -226,7 +218,7 @@ namespace TORRELIN.Core
                     {
                         string tokenValue = "";
                         List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
-                        if (model != null && model.ToList().Count > 0)
+                        if (model != null && model.Count > 0)
                         {
                             tokenValue = model.FirstOrDefault().Token;
                         }
@@ -322,8 +314,6 @@ namespace TORRELIN.Core
 
             try
             {
-                string jpayload = JsonConvert.SerializeObject(payload);
-
                 string serializedResult = "";
 
                 if (Data.Helpers.Settings.Instance.IsLiveApiEnabled)
@@ -331,7 +321,7 @@ namespace TORRELIN.Core
                     awsFlow.Value = isAWSUpload;
                     string tokenValue = "";
                     List<SecureSettingsModel> model =  await DBService.Instance.GetAllLite<SecureSettingsModel>();
-                    if (model != null && model.ToList().Count > 0)
+                    if (model != null && model.Count > 0)
                     {
                         tokenValue = model.FirstOrDefault().Token;
                     }
@@ -342,7 +332,6 @@ namespace TORRELIN.Core
                 }
 
                 HttpStatusCode httpClientResponse;
-                serializedResult = "";
 
 
                   errorModel = new ApiErrorModel();
@@ -414,12 +403,9 @@ namespace TORRELIN.Core
         {
             try
             {
-                string jpayload = JsonConvert.SerializeObject(payload);
-
                 string serializedResult = "";
 
                 HttpStatusCode httpClientResponseCode;
-                serializedResult = "";
 
                 errorModel = new ApiErrorModel();
                 errorModel.RequestType = "PUT";
@@ -482,7 +468,7 @@ namespace TORRELIN.Core
                 {
                     string tokenValue = "";
                     List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
-                    if (model != null && model.ToList().Count > 0)
+                    if (model != null && model.Count > 0)
                     {
                         tokenValue = model.FirstOrDefault().Token;
                     }
@@ -493,7 +479,6 @@ namespace TORRELIN.Core
                 }
 
                 HttpStatusCode httpClientResponseCode;
-                serializedResult = "";
 
 
 
@@ -555,7 +540,7 @@ namespace TORRELIN.Core
 
 
                 Dictionary<String, String> data = new Dictionary<String, String>();
-                data.Add("jsonData", jpayload.ToString());
+                data.Add("jsonData", jpayload);
 
 
                 String clockinText = isClockIn ? "ClockIn: " : "Clockout: ";
@@ -585,7 +570,7 @@ namespace TORRELIN.Core
                     awsFlow.Value = isAwsFlow;
                     string tokenValue = "";
                     List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
-                    if (model != null && model.ToList().Count > 0)
+                    if (model != null && model.Count > 0)
                     {
                         tokenValue = model.FirstOrDefault().Token;
                     }
@@ -596,7 +581,6 @@ namespace TORRELIN.Core
                 }
 
                 HttpStatusCode httpClientResponseCode;
-                serializedResult = "";
                
 
 
@@ -623,7 +607,7 @@ namespace TORRELIN.Core
                         {
                             resdata.Add("isClockIn", "0");
                         }
-                        resdata.Add("Response", serializedResult.ToString());
+                        resdata.Add("Response", serializedResult);
                         resdata.Add("StatusCode", httpClientResponseCode.ToString());
 
                         LoggerService.Instance?.TrackEvent(resname, resdata);
@@ -681,7 +665,6 @@ namespace TORRELIN.Core
                 string serializedResult = "";
                 
                 HttpStatusCode httpClientResponseCode;
-                serializedResult = "";
 
 
 
@@ -734,11 +717,11 @@ namespace TORRELIN.Core
                 if (!string.IsNullOrEmpty(InputText))
                 {
 
-                    byte[] bb = Enumerable.Range(0, InputText.Length)
+                    byte[] bytes = Enumerable.Range(0, InputText.Length)
                                      .Where(x => x % 2 == 0)
                                      .Select(x => Convert.ToByte(InputText.Substring(x, 2), 16))
                                      .ToArray();
-                    return System.Text.Encoding.ASCII.GetString(bb);
+                    return System.Text.Encoding.ASCII.GetString(bytes);
                 }
                 // A null or empty input comes back unchanged.
                 return InputText;
@@ -771,8 +754,6 @@ namespace TORRELIN.Core
 
             try
             {
-                string jpayload = JsonConvert.SerializeObject(payload);
-
                 string serializedResult = "";
 
                 if (Data.Helpers.Settings.Instance.IsLiveApiEnabled)
@@ -780,7 +761,7 @@ namespace TORRELIN.Core
                     awsFlow.Value = isAWSUpload;
                     string tokenValue = "";
                     List<SecureSettingsModel> model = await DBService.Instance.GetAllLite<SecureSettingsModel>();
-                    if (model != null && model.ToList().Count > 0)
+                    if (model != null && model.Count > 0)
                     {
                         tokenValue = model.FirstOrDefault().Token;
                     }
@@ -791,7 +772,6 @@ namespace TORRELIN.Core
                 }
 
                 HttpStatusCode httpClientResponse;
-                serializedResult = "";
 
 
                 errorModel = new ApiErrorModel();
