@@ -51,7 +51,7 @@ namespace TORRELIN.Core
                 {
                     // The response body is an XML-serialized string, so it is read back through a
                     // string data contract rather than as raw text.
-                    return (string)new DataContractSerializer(Type.GetType("System.String")).ReadObject(stream);
+                    return (string)new DataContractSerializer(typeof(string)).ReadObject(stream);
                 }
             }
         }
@@ -59,18 +59,15 @@ namespace TORRELIN.Core
         public string Translate(string text, string detectedLanguage, string targetLanguage)
         {
             string authToken = getAuthToken();
-            string text2 = detectedLanguage;
-            string text3 = targetLanguage;
-            string text4 = HttpUtility.UrlEncode(text);
             // Only the text is URL-encoded; the language codes are appended as given, so they must
             // already be safe in a query string.
-            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(TORRELIN.Data.Helpers.Settings.Instance.TranslatorUrl + "Translate?text=" + text4 + "&from=" + text2 + "&to=" + text3);
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(TORRELIN.Data.Helpers.Settings.Instance.TranslatorUrl + "Translate?text=" + HttpUtility.UrlEncode(text) + "&from=" + detectedLanguage + "&to=" + targetLanguage);
             httpWebRequest.Headers.Add("Authorization", authToken);
             using (WebResponse response = httpWebRequest.GetResponse())
             {
                 using (Stream stream = response.GetResponseStream())
                 {
-                    return (string)new DataContractSerializer(Type.GetType("System.String")).ReadObject(stream);
+                    return (string)new DataContractSerializer(typeof(string)).ReadObject(stream);
                 }
             }
         }
