@@ -24,7 +24,7 @@ namespace TORRELIN.Core
     {
         List<string> result = new List<string>();
 
-        private List<string> fileName;
+        private List<string> fileNames;
 
         private IRestClient restClient = RestClient.Instance;
 
@@ -80,7 +80,7 @@ namespace TORRELIN.Core
             // upload.
             string folderPath = visitId + "/" + folderName;
             string directory = directoryService.CreateDirectory(folderPath);
-            string _fileFullPath = System.IO.Path.Combine(directory, name);
+            string fileFullPath = System.IO.Path.Combine(directory, name);
 
             try
             {
@@ -91,28 +91,26 @@ namespace TORRELIN.Core
                 {
                     memoryStream = new MemoryStream(byteArray);
 
-                    using (var fileStream = System.IO.File.Create(_fileFullPath))
+                    using (var fileStream = System.IO.File.Create(fileFullPath))
                     {
                         // Converts Stream To Byte[]
                         byte[] bytes = new byte[memoryStream.Length];
-                        memoryStream.Read(bytes, 0, (int)bytes.Length);
+                        memoryStream.Read(bytes, 0, bytes.Length);
                         fileStream.Write(bytes, 0, bytes.Length);
                     }
                 }
                 else if (mediaType.Contains(".wav") && filePath != null)
                 {
-                    memoryStream = audioStream;
-                    System.IO.File.Copy(filePath, _fileFullPath);
+                    System.IO.File.Copy(filePath, fileFullPath);
                 }
                 else if (mediaType.Contains(".png") && pageType.Contains("nc_"))
                 {
                     Settings.Instance.RandomNumber = randomNumber;
-                    System.IO.File.Copy(filePath, _fileFullPath);
+                    System.IO.File.Copy(filePath, fileFullPath);
                 }
                 else if (mediaType.Contains(".txt") && pageType.Contains("nc_") && textString != null)
                 {
-                    memoryStream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(textString));
-                    System.IO.File.WriteAllText(_fileFullPath, textString);
+                    System.IO.File.WriteAllText(fileFullPath, textString);
                 }
             }
             catch (Exception ex)
@@ -135,7 +133,7 @@ namespace TORRELIN.Core
             string url = string.Empty;
             // One unsent file of this visit means only this file is pending and goes alone; more
             // than one goes as a zip of the visit's folder.
-            List<MediaModel> isUploadedCollection = await db.GetAllLite<MediaModel>(m => m.IsUploaded == false && m.VisitId == visitId);
+            List<MediaModel> pendingFiles = await db.GetAllLite<MediaModel>(m => m.IsUploaded == false && m.VisitId == visitId);
             try
             {
                 SecureSettingsModel secureModel = new SecureSettingsModel();
@@ -147,16 +145,16 @@ namespace TORRELIN.Core
                     secureModel = secureSettings.FirstOrDefault();
                 }
 
-                // for signle file upload to S3
-                if (IsConnected && isUploadedCollection?.Count <= 1)
+                // for single file upload to S3
+                if (IsConnected && pendingFiles?.Count <= 1)
                 {
-                    fileName = new List<string>
+                    fileNames = new List<string>
                 {
                     name
                 };
                     url = GetBaseUrl() + "private/v1/presignedurls/provider/" + secureModel.SelectedGlobalProviderId + "/office/" + secureModel.SelectedGlobalOfficeId + "/visit/" + visitId + "/action/signedurls";
 
-                    result = await restClient.PostAsync<List<string>>(url, fileName, true, false, false);
+                    result = await restClient.PostAsync<List<string>>(url, fileNames, true, false, false);
                     if (result.Count > 0)
                     {
                         returnModel.PreSignedUrls = result;
@@ -164,7 +162,7 @@ namespace TORRELIN.Core
 
                     // If no presigned URL came back, UploadToS3 gets null, fails inside its catch
                     // and returns false.
-                    bool isUploaded = await UploadToS3(_fileFullPath, result.FirstOrDefault());
+                    bool isUploaded = await UploadToS3(fileFullPath, result.FirstOrDefault());
                     returnModel.IsStorageError = !isUploaded;
 
                     // A file that the upload did not take stays unsent, and goes with the next save.
@@ -173,27 +171,26 @@ namespace TORRELIN.Core
                 }
 
                 // For zip upload to S3
-                if (isUploadedCollection != null && isUploadedCollection.Count > 1 && IsConnected)
+                if (pendingFiles != null && pendingFiles.Count > 1 && IsConnected)
                 {
-                    fileName = new List<string>
+                    fileNames = new List<string>
                 {
                     visitId
                 };
 
                     // create zip folder
-                    var zipFileFullOath = CreateZipFolder(directory);
+                    var zipFileFullPath = CreateZipFolder(directory);
 
                     url = GetBaseUrl() + "private/v1/fileuploads/provider/" + secureModel.SelectedGlobalProviderId + "/office/" + secureModel.SelectedGlobalOfficeId + "/visit/" + visitId;
-                    var uploadResponse = await restClient.PostAsync<SuccessUploadModel>(url, zipFileFullOath, true, true, true);
-                    System.IO.File.Delete(zipFileFullOath);
+                    var uploadResponse = await restClient.PostAsync<SuccessUploadModel>(url, zipFileFullPath, true, true, true);
+                    System.IO.File.Delete(zipFileFullPath);
                     // Any non-null response counts as success.
-                    var isUploaded = uploadResponse != null ? 1 : 0;
-                    var response = isUploaded != 0;
-                    returnModel.IsStorageError = !response;
+                    bool isUploaded = uploadResponse != null;
+                    returnModel.IsStorageError = !isUploaded;
                     // Every file in the pending list is marked sent when the zip post succeeded.
-                    foreach (var fileItem in isUploadedCollection)
+                    foreach (var fileItem in pendingFiles)
                     {
-                        fileItem.IsUploaded = response;
+                        fileItem.IsUploaded = isUploaded;
                         await db.UpdateLite(fileItem);
                     }
                 }
@@ -323,10 +320,10 @@ namespace TORRELIN.Core
             {
                 var mediaDir = directoryService.CreateDirectory("ZipFolder");
                 var zipFileName = Guid.NewGuid().ToString() + ".zip";
-                var zipFileFullOath = System.IO.Path.Combine(mediaDir, zipFileName);
+                var zipFileFullPath = System.IO.Path.Combine(mediaDir, zipFileName);
                 // Passing true stores the folder name as the root entry in the archive.
-                ZipFile.CreateFromDirectory(directory, zipFileFullOath, CompressionLevel.Fastest, true);
-                return zipFileFullOath;
+                ZipFile.CreateFromDirectory(directory, zipFileFullPath, CompressionLevel.Fastest, true);
+                return zipFileFullPath;
             }
             catch (Exception ex)
             {
@@ -350,7 +347,7 @@ namespace TORRELIN.Core
 
                     status.EnsureSuccessStatusCode();
 
-                    return status.IsSuccessStatusCode ? true : false;
+                    return status.IsSuccessStatusCode;
                 }
             }
             catch (Exception ex)
