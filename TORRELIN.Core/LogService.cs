@@ -29,7 +29,6 @@ namespace TORRELIN.Core
                 // written once. The buffer is cleared only after the write succeeds, so a failed
                 // write keeps the text for the next call.
                 File.AppendAllText(LocalPath, LogText);
-                var t = File.ReadAllText(LocalPath);
                 logBuilder.Clear();
                 LogText = "";
             }
@@ -46,9 +45,6 @@ namespace TORRELIN.Core
             try
             {
                 var d = DateTime.Now;
-                // DateTime.Now is already local time, so this conversion leaves the value
-                // unchanged.
-                d = d.ToLocalTime();
                 // Each entry ends with a newline, which gives one line per entry in the file.
                 textLog = d.ToString() + " " + textLog + "\n";
                 LocalPath = Path.Combine(FileSystem.AppDataDirectory, FileName);
