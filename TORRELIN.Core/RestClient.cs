@@ -655,7 +655,7 @@ namespace TORRELIN.Core
         /// Always switches the shared client into upload mode for this request, so the payload must
         /// be the path of a zip file.
         /// </summary>
-        public async Task<T> PutAsyncS3Bucket<T>(string url, object payload, bool useAuthToken = false, bool v = false)
+        public async Task<T> PutAsyncS3Bucket<T>(string url, object payload, bool useAuthToken = false, bool isAwsFlow = false)
         {
             try
             {

@@ -5,7 +5,7 @@ namespace TORRELIN.Data.Interfaces
     /// </summary>
     public interface ILanguageTranslatorService
     {
-        string DetectLanguage(string language);
+        string DetectLanguage(string text);
         string getAuthToken();
         string Translate(string text, string detectedLanguage, string targetLanguage);
     }

@@ -27,7 +27,7 @@ namespace TORRELIN.Data.Interfaces
         /// <summary>
         /// Both isClockIn and visitId apply only to clock-in updates. visitId is empty by default.
         /// </summary>
-        Task<T> PutAsync<T>(string url, object payload, bool useAuthToken = true, bool v = false, bool isClockIn = false, string visitId = "");
+        Task<T> PutAsync<T>(string url, object payload, bool useAuthToken = true, bool isAwsFlow = false, bool isClockIn = false, string visitId = "");
         /// <summary>
         /// No auth token is sent by default, unlike the other methods.
         /// </summary>
