@@ -32,6 +32,19 @@ namespace TORRELIN.Data.Helpers
         public Settings()
         {     
         }
+
+        /// <summary>
+        /// Passwords are kept in the platform's secure storage, not in the plain preferences; a
+        /// value that an earlier version left there is removed on the next write. A null value is
+        /// stored as an empty string.
+        /// </summary>
+        static string GetSecure(string key) => SecureStorage.GetAsync(key).Result ?? string.Empty;
+
+        static void SetSecure(string key, string value)
+        {
+            SecureStorage.SetAsync(key, value ?? string.Empty).Wait();
+            Preferences.Remove(key);
+        }
         
         /// <summary>
         /// The string passed to Preferences is the storage key. Renaming a key leaves the old
@@ -99,10 +112,8 @@ namespace TORRELIN.Data.Helpers
         }
         public string SignedUpPassword
         {
-            // Passwords are kept in the platform's secure storage, not in the plain preferences; a
-            // value that an earlier version left there is removed on the next write.
-            get => SecureStorage.GetAsync("SignedUpPassword").Result ?? "";
-            set { SecureStorage.SetAsync("SignedUpPassword", value ?? "").Wait(); Preferences.Remove("SignedUpPassword"); }
+            get => GetSecure("SignedUpPassword");
+            set => SetSecure("SignedUpPassword", value);
         }
         public string Agency
         {
@@ -315,8 +326,8 @@ namespace TORRELIN.Data.Helpers
         }
         public string Password
         {
-            get => SecureStorage.GetAsync("Password").Result ?? "";
-            set { SecureStorage.SetAsync("Password", value ?? "").Wait(); Preferences.Remove("Password"); }
+            get => GetSecure("Password");
+            set => SetSecure("Password", value);
         }
         public string IOSDeviceId
         {
@@ -1038,8 +1049,8 @@ namespace TORRELIN.Data.Helpers
         }
         public string ChatPassword
         {
-            get => SecureStorage.GetAsync(nameof(ChatPassword)).Result ?? string.Empty;
-            set { SecureStorage.SetAsync(nameof(ChatPassword), value ?? string.Empty).Wait(); Preferences.Remove(nameof(ChatPassword)); }
+            get => GetSecure(nameof(ChatPassword));
+            set => SetSecure(nameof(ChatPassword), value);
         }
         public DateTime LastScheduleSyncTime
         {
