@@ -261,7 +261,6 @@ namespace TORRELIN.Core
                         }
                     }
 
-                    httpRequest.Dispose();
 
 
                     // A string T bypasses JSON parsing, so a JSON string body keeps its quotes.
@@ -355,9 +354,8 @@ namespace TORRELIN.Core
                     }
                 }
 
-                httpRequest.Dispose();
 
-                // The status is checked only after the request is disposed, so the logged
+                // The status is checked only after the client is disposed, so the logged
                 // errorModel holds the body and status of this call.
                 HandleIfErrorResponse(httpClientResponse, serializedResult);
 
@@ -426,7 +424,6 @@ namespace TORRELIN.Core
                     }
                 }
 
-                httpRequest.Dispose();
 
 
                 HandleIfErrorResponse(httpClientResponseCode, serializedResult);
@@ -494,7 +491,6 @@ namespace TORRELIN.Core
                     }
                 }
 
-                httpRequest.Dispose();
 
 
                 HandleIfErrorResponse(httpClientResponseCode, serializedResult);
@@ -614,7 +610,6 @@ namespace TORRELIN.Core
                     }
                 }
 
-                httpRequest.Dispose();
 
 
                 HandleIfErrorResponse(httpClientResponseCode, serializedResult);
@@ -680,7 +675,6 @@ namespace TORRELIN.Core
                     }
                 }
 
-                httpRequest.Dispose();
 
 
                 HandleIfErrorResponse(httpClientResponseCode, serializedResult);
@@ -805,7 +799,6 @@ namespace TORRELIN.Core
                     }
                 }
 
-                httpRequest.Dispose();
 
                 HandleIfErrorResponse(httpClientResponse, serializedResult);
 
